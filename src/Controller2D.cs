@@ -45,6 +45,11 @@ public class Controller2D : MonoBehaviour {
 			InputHorriz =  "Horizontal2";
 			InputAction = "Action2";
 		}
+		ManageGame = GameObject.FindGameObjectWithTag("ManageGame");
+		// With one player chosen, the second player takes no part in the match.
+		if (playerNum == 2 && (ManageGame.GetComponent(typeof(ManageGameScript)) as ManageGameScript).SelectedPlayer == 1){
+			this.gameObject.active = false;
+		}
 		// Stored once so facing can flip the sign of the original scale without compounding it
 		// each frame.
 		scaleX = this.gameObject.transform.localScale.x;

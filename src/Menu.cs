@@ -112,7 +112,7 @@ public class Menu : MonoBehaviour {
 		MainPage.active = true;
 	}
 	void ScoreToMenu () {
-		
+		Application.LoadLevel ("Menu");
 	}
 	void GameToMenu () {
 		Application.LoadLevel ("Menu");

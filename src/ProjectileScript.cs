@@ -50,7 +50,9 @@ public class Projectile : MonoBehaviour {
 	}
 
 	void ProjectileHeavy() {
-
+		// Closes on the target at HeavySpeed units per second, scaled by frame time like Normal.
+		if(target != null)
+			this.transform.position = Vector3.MoveTowards(this.transform.position, target.position, HeavySpeed * Time.deltaTime);
 	}
 	
 	void OnTriggerEnter2D(Collider2D other){

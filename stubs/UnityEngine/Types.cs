@@ -18,6 +18,10 @@ namespace UnityEngine {
 		public static Vector3 operator - (Vector3 a, Vector3 b) { return a + -b; }
 		public static Vector3 operator - (Vector3 a) { return a * -1; }
 		public static Vector3 operator * (Vector3 a, float d) { return new Vector3 (a.x * d, a.y * d, a.z * d); }
+		public static Vector3 MoveTowards (Vector3 current, Vector3 target, float maxDistanceDelta) {
+			Vector3 way = target - current;
+			return way.magnitude <= maxDistanceDelta ? target : current + way * (maxDistanceDelta / way.magnitude);
+		}
 		public static implicit operator Vector2 (Vector3 v) { return new Vector2 (v.x, v.y); }
 	}
 
