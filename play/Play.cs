@@ -111,13 +111,12 @@ public static class Play {
 		GameObject player = Make ("Player" + playerNum);
 		player.tag = "Player";
 		player.AddComponent<Rigidbody2D> ();
-		// The box stands above the feet, so that the ground ray from the feet misses it.
-		Box (player, 1, 0.8f, 1.8f, false);
+		Box (player, 0, 0.8f, 1.8f, false);
 		player.AddComponent<AudioSource> ();
 		Controller2D controller = player.AddComponent<Controller2D> ();
 		controller.playerNum = playerNum;
 		controller.jumpHeight = 300;
-		controller.dist = 0.2f;
+		controller.dist = 1;
 		controller.animator = player.AddComponent<Animator> ();
 		controller.ScoreText = Make ("ScoreP" + playerNum, ui.transform).AddComponent<Text> ();
 		controller.tagParent = marks;
@@ -131,7 +130,7 @@ public static class Play {
 	static GameObject Room (string name, GameObject shot) {
 		GameObject room = Hidden (Make (name));
 		Box (Make ("Ground", room.transform, 0, -5), 0, 40, 10, false);
-		Spawn spawn = Make ("Spawn", room.transform).AddComponent<Spawn> ();
+		Spawn spawn = Make ("Spawn", room.transform, 0, 1).AddComponent<Spawn> ();
 		spawn.j = spawn.transform;
 		Trigger ("Door", room, -7, 3).AddComponent<Door> ().DoorSound = Clips ("Door");
 		Trigger ("Spike", room, 4, 0.5f).AddComponent<Pointe> ();

@@ -107,8 +107,8 @@ public class Controller2D : MonoBehaviour {
 	}
 
 	public void IsGrounded() {
-		// The ray starts at the player's own position, so it can hit the player's collider unless
-		// that collider or the layers keep it out.
+		// The ray starts inside the player's own collider, which it must not meet.
+		Physics2D.raycastsStartInColliders = false;
 		RaycastHit2D hit = Physics2D.Raycast (this.gameObject.transform.position, -Vector2.up, dist);
 		if (!hit) { 
 			isGrounded = false;

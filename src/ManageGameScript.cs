@@ -9,6 +9,9 @@ public class ManageGameScript : MonoBehaviour {
 
 	
 	void Awake () {
+		// A copy kept from an earlier menu gives way to this one.
+		foreach (GameObject kept in GameObject.FindGameObjectsWithTag("ManageGame"))
+			if (kept != this.gameObject) Destroy (kept);
 		DontDestroyOnLoad (this.transform.gameObject);
 	}
 	void Update () {

@@ -56,9 +56,11 @@ public class ManageLevel : MonoBehaviour {
 		if (Pause == true) {
 			UI.active = false;
 			PauseUI.active = true;
+			Time.timeScale = 0;
 		} else {
 			UI.active = true;
 			PauseUI.active = false;
+			Time.timeScale = 1;
 		}
 		if (canFadeIn == true) {
 			// Alpha rises 0.05 per frame, so a full fade takes about 20 frames whatever the frame

@@ -47,7 +47,7 @@ public class GameTests {
 		Assert.True (p.rigidbody2D.velocity.y < rising);
 		Do ("wait 60");
 		Assert.True (p.isGrounded);
-		Assert.Equal (-0.1, p.transform.position.y, 3);
+		Assert.Equal (0.9, p.transform.position.y, 3);
 	}
 
 	[Fact]
@@ -70,8 +70,8 @@ public class GameTests {
 		Do ("hold Horizontal1 -1");
 		for (int i = 0; i < 50 && level.totalScore == 0; i++) Do ("wait 1");
 		Do ("hold Horizontal1 0");
-		Assert.Contains ("| 1 / 25 | Player1 -6.20,-0.10 left 1 | Player2 0.20,-0.10 right 0 | pause off | fade 1.00 |", Do ("wait 20"));
-		Assert.Contains ("| 1 / 25 | Player1 0.00,-0.10 left 1 | Player2 0.00,-0.10 right 0 | pause off | fade 0.50 |", Do ("wait 40"));
+		Assert.Contains ("| 1 / 25 | Player1 -6.20,0.90 left 1 | Player2 0.20,0.90 right 0 | pause off | fade 1.00 |", Do ("wait 20"));
+		Assert.Contains ("| 1 / 25 | Player1 0.00,0.90 left 1 | Player2 0.00,0.90 right 0 | pause off | fade 0.50 |", Do ("wait 40"));
 		Assert.Contains ("| fade 0.45 |", Do ("wait 1"));
 		Assert.Equal (0, (level.currentLvl.GetComponentInChildren (typeof (Door)) as Door).changeMap);
 	}
@@ -90,10 +90,11 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void StartShowsAndHidesThePause () {
+	public void StartPausesAndResumesTheMatch () {
 		Match ();
 		Assert.Contains ("| pause on |", Do ("press Start"));
-		Assert.Contains ("| pause off |", Do ("press Start"));
+		Assert.Contains ("| Player1 0.00,", Do ("hold Horizontal1 1"));
+		Assert.Matches ("Player1 0.20,.* pause off", Do ("press Start"));
 	}
 
 	[Fact]

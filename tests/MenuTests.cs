@@ -32,10 +32,12 @@ public class MenuTests {
 		Assert.StartsWith ("menu: MainPage |", Do ("click " + button));
 	}
 
-	[Theory, InlineData ("OnePlayer", false), InlineData ("TwoPlayers", true)]
-	public void ChosenPlayersTakePart (string players, bool second) {
-		ManageLevel level = GameTests.Match (players);
-		Assert.True (level.Player1.active);
-		Assert.Equal (second, level.Player2.active);
+	[Fact]
+	public void ChosenPlayersTakePartInEachMatch () {
+		GameTests.Match ();
+		Do ("click GameToMenu");
+		Do ("click OnePlayer");
+		Do ("click lvl51");
+		Assert.Contains ("| 0 / 51 | Player1 0.00,1.00 right 0 | Player2 out |", Do ("click Play"));
 	}
 }

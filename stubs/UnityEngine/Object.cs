@@ -21,8 +21,6 @@ namespace UnityEngine {
 			g.transform.localScale = o.transform.localScale;
 			foreach (Component c in o.components)
 				if (c != o.transform) g.Add (c.Clone ());
-			foreach (Transform t in o.transform.children)
-				(Instantiate (t.gameObject, t.position - o.transform.position + position, t.rotation) as GameObject).transform.parent = g.transform;
 			return g;
 		}
 		public static void Destroy (GameObject g) {
@@ -77,7 +75,10 @@ namespace UnityEngine {
 			foreach (Component c in components.ToArray ()) Engine.Call (c, methodName, value);
 		}
 		public static GameObject FindGameObjectWithTag (string tag) {
-			return Engine.objects.FindLast (g => g.tag == tag && g.activeInHierarchy);
+			return Engine.objects.Find (g => g.tag == tag && g.activeInHierarchy);
+		}
+		public static GameObject[] FindGameObjectsWithTag (string tag) {
+			return Engine.objects.FindAll (g => g.tag == tag && g.activeInHierarchy).ToArray ();
 		}
 	}
 

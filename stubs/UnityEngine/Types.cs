@@ -67,7 +67,8 @@ namespace UnityEngine {
 	}
 
 	public static class Time {
-		public static float time, deltaTime = 0.02f;
+		public static float time, timeScale = 1;
+		public static float deltaTime { get { return 0.02f * timeScale; } }
 	}
 
 	public static class Random {
@@ -103,6 +104,7 @@ namespace UnityEngine {
 	}
 
 	public static class Physics2D {
+		public static bool raycastsStartInColliders = true;
 		static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)> ();
 
 		// Bodies fall and move, landing on solid boxes; then overlaps with triggers are told.
@@ -141,12 +143,13 @@ namespace UnityEngine {
 			}
 		}
 
-		// The nearest solid box that the segment meets, even from inside, looked for every 0.01.
+		// The nearest solid box that the segment meets, looked for every 0.01.
 		public static RaycastHit2D Raycast (Vector2 origin, Vector2 direction, float distance) {
 			Object[] boxes = Object.FindObjectsOfType (typeof (Collider2D));
 			for (float d = 0; d <= distance; d += 0.01f)
 				foreach (Collider2D c in boxes)
-					if (!c.isTrigger && c.Overlaps (origin.x + direction.x * d, origin.y + direction.y * d, 0, 0))
+					if (!c.isTrigger && c.Overlaps (origin.x + direction.x * d, origin.y + direction.y * d, 0, 0)
+						&& (raycastsStartInColliders || !c.Overlaps (origin.x, origin.y, 0, 0)))
 						return new RaycastHit2D { collider = c };
 			return new RaycastHit2D ();
 		}
