@@ -75,7 +75,8 @@ namespace UnityEngine {
 			foreach (Component c in components.ToArray ()) Engine.Call (c, methodName, value);
 		}
 		public static GameObject FindGameObjectWithTag (string tag) {
-			return Engine.objects.Find (g => g.tag == tag && g.activeInHierarchy);
+			GameObject[] found = FindGameObjectsWithTag (tag);
+			return found.Length > 0 ? found[0] : null;
 		}
 		public static GameObject[] FindGameObjectsWithTag (string tag) {
 			return Engine.objects.FindAll (g => g.tag == tag && g.activeInHierarchy).ToArray ();
