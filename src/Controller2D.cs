@@ -67,18 +67,14 @@ public class Controller2D : MonoBehaviour {
 
 		if (movement < 0) {
 			this.gameObject.rigidbody2D.velocity = new Vector3(-speed,this.gameObject.rigidbody2D.velocity.y,0);
-			float scale;
-			scale = -scaleX;
 			Vector3 localScale = transform.localScale;
-			localScale.x = scale;
+			localScale.x = -scaleX;
 			transform.localScale = localScale;
 		}
 		if (movement > 0) {	
 			this.gameObject.rigidbody2D.velocity = new Vector3(speed,this.gameObject.rigidbody2D.velocity.y,0);
-			float scale;
-			scale = scaleX;
 			Vector3 localScale = transform.localScale;
-			localScale.x = scale;
+			localScale.x = scaleX;
 			transform.localScale = localScale;
 		}
 		// Zero input sets horizontal velocity to zero at once, so there is no sliding.
