@@ -121,15 +121,13 @@ public class Controller2D : MonoBehaviour {
 		index = Random.Range(0, KillSound.Length);
 		if (playerNum == 1){
 			audio.PlayOneShot (KillSound[index]);
-			GameObject WastedClone;
-			WastedClone = Instantiate (WastedP1, this.gameObject.transform.position, Quaternion.identity)as GameObject;
+			GameObject WastedClone = Instantiate (WastedP1, this.gameObject.transform.position, Quaternion.identity)as GameObject;
 			WastedClone.transform.parent = tagParent;
 			Camera.main.SendMessage("Respawn",playerNum,SendMessageOptions.DontRequireReceiver);
 		}
 		if (playerNum == 2){
 			audio.PlayOneShot (KillSound[index]);
-			GameObject WastedClone;
-			WastedClone = Instantiate (WastedP2, this.gameObject.transform.position, Quaternion.identity)as GameObject;
+			GameObject WastedClone = Instantiate (WastedP2, this.gameObject.transform.position, Quaternion.identity)as GameObject;
 			WastedClone.transform.parent = tagParent;
 			Camera.main.SendMessage("Respawn",playerNum,SendMessageOptions.DontRequireReceiver);
 		}

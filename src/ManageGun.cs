@@ -22,8 +22,7 @@ public class ManageGun : MonoBehaviour {
 	
 	void Update () {
 		if (Time.time >= nextProjectileTime) {
-			GameObject Projectile = null;
-			Projectile = Instantiate(ProjectileNormal, SpawnProjectile.position, transform.rotation)as GameObject;
+			GameObject Projectile = Instantiate(ProjectileNormal, SpawnProjectile.position, transform.rotation)as GameObject;
 			// The counter makes each projectile name unique per gun, e.g. "Projectile_Gun_0",
 			// "Projectile_Gun_1".
 			Projectile.name = "Projectile_" + gameObject.name + "_" + numProjectile++;
